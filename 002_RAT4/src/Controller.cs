@@ -8,18 +8,18 @@ using Pr0fileEditorForms;
 using RAT4.ViewModels;
 using RAT4.ViewModels.Settings;
 using RAT4.Views;
-using Saitek;
-using Saitek.CustomArgs;
-using Saitek.Branding.Mainstream;
-using Saitek.Devices;
-using Saitek.Branding.Mainstream.Components.SettingsTabControl;
-using Saitek.Branding.Mainstream.Services.Hardware;
-using Saitek.Branding.Mainstream.Services.Settings;
-using Saitek.Branding.Mainstream.Services.UrlLauncher;
-using Saitek.Branding.Mainstream.ViewModels;
-using Saitek.DeviceSeeds;
-using Saitek.Interfaces;
-using EventsInstance = Saitek.ProfileEvents.EventsInstance;
+using Zalvazo;
+using Zalvazo.CustomArgs;
+using Zalvazo.Branding.Mainstream;
+using Zalvazo.Devices;
+using Zalvazo.Branding.Mainstream.Components.SettingsTabControl;
+using Zalvazo.Branding.Mainstream.Services.Hardware;
+using Zalvazo.Branding.Mainstream.Services.Settings;
+using Zalvazo.Branding.Mainstream.Services.UrlLauncher;
+using Zalvazo.Branding.Mainstream.ViewModels;
+using Zalvazo.DeviceSeeds;
+using Zalvazo.Interfaces;
+using EventsInstance = Zalvazo.ProfileEvents.EventsInstance;
 
 namespace RAT4
 {

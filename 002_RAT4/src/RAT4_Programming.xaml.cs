@@ -1,10 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
 using Pr0fileEditorForms;
-using Saitek;
-using Saitek.Branding.Mainstream;
-using Saitek.Devices;
-using Saitek.ProfileControl;
+using Zalvazo;
+using Zalvazo.Branding.Mainstream;
+using Zalvazo.Devices;
+using Zalvazo.ProfileControl;
 
 namespace RAT4
 {

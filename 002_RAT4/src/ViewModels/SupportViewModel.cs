@@ -1,6 +1,6 @@
 using RAT4.Services;
-using Saitek.Branding.Mainstream.Services.UrlLauncher;
-using Saitek.Branding.Mainstream.ViewModels;
+using Zalvazo.Branding.Mainstream.Services.UrlLauncher;
+using Zalvazo.Branding.Mainstream.ViewModels;
 
 namespace RAT4.ViewModels
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using RAT4.ViewModels.Settings;
-using Saitek.Branding.Mainstream.Services.Settings;
-using Saitek.Branding.Mainstream.ViewModels;
+using Zalvazo.Branding.Mainstream.Services.Settings;
+using Zalvazo.Branding.Mainstream.ViewModels;
 
 namespace RAT4.ViewModels
 {

@@ -1,8 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Saitek;
-using Saitek.CustomArgs;
+using Zalvazo;
+using Zalvazo.CustomArgs;
 
 namespace RAT4.Views
 {

@@ -1,7 +1,7 @@
 using System.Windows.Controls;
 using Pr0fileEditorForms;
-using Saitek;
-using Saitek.CustomArgs;
+using Zalvazo;
+using Zalvazo.CustomArgs;
 
 namespace RAT4.Views
 {

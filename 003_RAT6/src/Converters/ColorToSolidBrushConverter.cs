@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using System.Windows.Media;
-using Saitek.WPF_ControlLib.Converters;
+using Zalvazo.WPF_ControlLib.Converters;
 
 namespace RAT6.Converters
 {

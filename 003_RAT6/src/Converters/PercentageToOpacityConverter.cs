@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using Saitek.WPF_ControlLib.Converters;
+using Zalvazo.WPF_ControlLib.Converters;
 
 namespace RAT6.Converters
 {

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using Saitek.Branding.Mainstream.Services.Hardware;
-using Saitek.Branding.Mainstream.ViewModels;
-using Saitek.Devices.Settings;
-using Saitek.RATPro;
+using Zalvazo.Branding.Mainstream.Services.Hardware;
+using Zalvazo.Branding.Mainstream.ViewModels;
+using Zalvazo.Devices.Settings;
+using Zalvazo.RATPro;
 using RAT6.Models;
-using Saitek.WPF_ControlLib.MVVM;
+using Zalvazo.WPF_ControlLib.MVVM;
 
 namespace RAT6.ViewModels
 {
@@ -203,7 +203,7 @@ namespace RAT6.ViewModels
             // Saves the profile, then returns to the explorer view.
             Rat6Interface.Instance.InvokeSaveProfile();
 
-            Saitek.Branding.Mainstream.Mainstream.Instance.IsExplorerVisible = true;
+            Zalvazo.Branding.Mainstream.Mainstream.Instance.IsExplorerVisible = true;
         }
  
         #endregion

@@ -1,8 +1,8 @@
 using System;
-using Saitek.Devices;
-using Saitek.Devices.Settings;
-using Saitek.RATPro;
-using Saitek.WPF_ControlLib.MVVM;
+using Zalvazo.Devices;
+using Zalvazo.Devices.Settings;
+using Zalvazo.RATPro;
+using Zalvazo.WPF_ControlLib.MVVM;
 
 namespace RAT6.ViewModels
 {

@@ -1,9 +1,9 @@
 using System;
-using Saitek.Branding.Mainstream.Services.Hardware;
-using Saitek.Devices;
-using Saitek.Devices.Sensors.ADNS9800;
-using Saitek.WPF_ControlLib.MVVM;
-using Saitek.RATPro;
+using Zalvazo.Branding.Mainstream.Services.Hardware;
+using Zalvazo.Devices;
+using Zalvazo.Devices.Sensors.ADNS9800;
+using Zalvazo.WPF_ControlLib.MVVM;
+using Zalvazo.RATPro;
 
 namespace RAT6.ViewModels
 {

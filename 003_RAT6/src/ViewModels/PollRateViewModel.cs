@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Saitek.Branding.Mainstream.ViewModels;
-using Saitek.Devices.Sensors;
+using Zalvazo.Branding.Mainstream.ViewModels;
+using Zalvazo.Devices.Sensors;
 using RAT6.Models;
 
 namespace RAT6.ViewModels
@@ -25,7 +25,7 @@ namespace RAT6.ViewModels
 
         public PollRateViewModel()
         {
-            var settings = Rat6Interface.Instance.GetSensorSettings(Saitek.RATPro.RatProInterface.SupportedSensors.Primary) as SensorSettings;
+            var settings = Rat6Interface.Instance.GetSensorSettings(Zalvazo.RATPro.RatProInterface.SupportedSensors.Primary) as SensorSettings;
 
             // A reference into the primary sensor settings, so writing Value changes what gets
             // saved.

@@ -1,9 +1,9 @@
 using System;
-using Saitek.Branding.Mainstream.Models;
-using Saitek.Branding.Mainstream.Models.Device;
-using Saitek.Branding.Mainstream.ViewModels;
-using Saitek.Devices;
-using Saitek.Devices.Sensors;
+using Zalvazo.Branding.Mainstream.Models;
+using Zalvazo.Branding.Mainstream.Models.Device;
+using Zalvazo.Branding.Mainstream.ViewModels;
+using Zalvazo.Devices;
+using Zalvazo.Devices.Sensors;
 using RAT6.Models;
 
 namespace RAT6.ViewModels
@@ -32,7 +32,7 @@ namespace RAT6.ViewModels
 
         public PrecisionAimViewModel()
         {
-            var settings = Rat6Interface.Instance.GetSensorSettings(Saitek.RATPro.RatProInterface.SupportedSensors.Primary) as SensorSettings;
+            var settings = Rat6Interface.Instance.GetSensorSettings(Zalvazo.RATPro.RatProInterface.SupportedSensors.Primary) as SensorSettings;
 
             m_settings = settings.PrecisionAim;
             m_featureMap = settings.FeatureMap;

@@ -1,14 +1,14 @@
 using System;
 using System.Windows;
 using Pr0fileEditorForms;
-using Saitek.Branding.Mainstream;
-using Saitek.Branding.Mainstream.Services.Hardware;
-using Saitek.Branding.Mainstream.ViewModels;
-using Saitek.Devices;
-using Saitek.RATPro;
+using Zalvazo.Branding.Mainstream;
+using Zalvazo.Branding.Mainstream.Services.Hardware;
+using Zalvazo.Branding.Mainstream.ViewModels;
+using Zalvazo.Devices;
+using Zalvazo.RATPro;
 using RAT6.Models;
-using Saitek.WPF_ControlLib.MVVM;
-using MessageBox = Saitek.Branding.Mainstream.MessageBox;
+using Zalvazo.WPF_ControlLib.MVVM;
+using MessageBox = Zalvazo.Branding.Mainstream.MessageBox;
 
 namespace RAT6.ViewModels
 {

@@ -1,6 +1,6 @@
-using Saitek.WPF_ControlLib.MVVM;
-using Saitek.WPF_ControlLib.UI_SettingsPageControl.ViewModels;
-using Saitek.RATPro;
+using Zalvazo.WPF_ControlLib.MVVM;
+using Zalvazo.WPF_ControlLib.UI_SettingsPageControl.ViewModels;
+using Zalvazo.RATPro;
 
 namespace RAT6.ViewModels
 {

@@ -1,5 +1,5 @@
-using Saitek.Branding.Mainstream.Services.UrlLauncher;
-using Saitek.Branding.Mainstream.ViewModels;
+using Zalvazo.Branding.Mainstream.Services.UrlLauncher;
+using Zalvazo.Branding.Mainstream.ViewModels;
 using RAT6.Properties;
 
 namespace RAT6.ViewModels

@@ -7,10 +7,10 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using Pr0fileEditorForms;
 using RAT6.Controls;
-using Saitek.CustomArgs;
-using Saitek.Devices.Settings;
-using Saitek.ProfileEvents;
-using Saitek.WPF_ControlLib;
+using Zalvazo.CustomArgs;
+using Zalvazo.Devices.Settings;
+using Zalvazo.ProfileEvents;
+using Zalvazo.WPF_ControlLib;
 using RAT6.ViewModels;
 
 namespace RAT6.Views

@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Controls;
 using Pr0fileEditorForms;
-using Saitek;
-using Saitek.CustomArgs;
-using Saitek.WPF_ControlLib;
+using Zalvazo;
+using Zalvazo.CustomArgs;
+using Zalvazo.WPF_ControlLib;
 
 namespace RAT4.Views.SettingsTabs
 {

@@ -5,10 +5,10 @@ namespace RAT4.Views.SettingsTabs
 
     using Pr0fileEditorForms;
 
-    using Saitek.CustomArgs;
-    using Saitek.Interfaces;
-    using Saitek.ProfileEvents;
-    using Saitek.WPF_ControlLib.Mice;
+    using Zalvazo.CustomArgs;
+    using Zalvazo.Interfaces;
+    using Zalvazo.ProfileEvents;
+    using Zalvazo.WPF_ControlLib.Mice;
 
     /// <summary>
     /// this is the MouseResponseView that controls how responsive the mouse is

@@ -4,9 +4,9 @@ namespace RAT4.Views.SettingsTabs
 
     using Pr0fileEditorForms;
 
-    using Saitek.CustomArgs;
-    using Saitek.Interfaces;
-    using Saitek.ProfileEvents;
+    using Zalvazo.CustomArgs;
+    using Zalvazo.Interfaces;
+    using Zalvazo.ProfileEvents;
 
     /// <summary>
     /// this is the PrecisionAimView pertaining to the mouse precision aim e.g. sensitivity

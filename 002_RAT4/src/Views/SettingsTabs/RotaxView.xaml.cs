@@ -3,9 +3,9 @@ using System.Windows.Controls;
 
 using Pr0fileEditorForms;
 
-using Saitek.CustomArgs;
-using Saitek.Interfaces;
-using Saitek.ProfileEvents;
+using Zalvazo.CustomArgs;
+using Zalvazo.Interfaces;
+using Zalvazo.ProfileEvents;
 
 namespace RAT4.Views.SettingsTabs
 {

@@ -7,8 +7,8 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 
 using Pr0fileEditorForms;
-using Saitek.ProfileControl;
-using Saitek.RATPro;
+using Zalvazo.ProfileControl;
+using Zalvazo.RATPro;
 
 namespace RAT6.Pages.Programming
 {

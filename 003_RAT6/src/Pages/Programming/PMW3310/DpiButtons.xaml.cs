@@ -2,18 +2,18 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Collections.Generic;
-using Saitek.Devices;
+using Zalvazo.Devices;
 
 namespace RAT6.Pages.Programming.PMW3310
 {
-    public partial class DpiButtons : UserControl, Saitek.RATPro.IProfileSetting
+    public partial class DpiButtons : UserControl, Zalvazo.RATPro.IProfileSetting
     {
         /// <summary>
         /// Subscription target for ReloadMappingData; the setter keeps exactly one handler
         /// attached, on whichever mapping is current.
         /// </summary>
-        private Saitek.Devices.FeatureMapping s_featureMapping;
-        public Saitek.Devices.FeatureMapping SettingReference
+        private Zalvazo.Devices.FeatureMapping s_featureMapping;
+        public Zalvazo.Devices.FeatureMapping SettingReference
         {
             get
             {
