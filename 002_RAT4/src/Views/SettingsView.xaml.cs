@@ -12,7 +12,7 @@ namespace RAT4.Views
 		public SettingsView()
 		{
 			InitializeComponent();
-			ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
+			Zalvazo.ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
 		}
 
 		public override void OnApplyTemplate()

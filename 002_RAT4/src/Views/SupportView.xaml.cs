@@ -17,7 +17,7 @@ namespace RAT4.Views
 			base.OnApplyTemplate();
 			// Called with null to fill the labels straight away. The handler never reads its
 			// argument.
-			ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_Localization);
+			Zalvazo.ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_Localization);
 			Event_Localization(null);
 		}
 

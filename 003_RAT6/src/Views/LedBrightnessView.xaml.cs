@@ -14,7 +14,7 @@ namespace RAT6.Views
         public LedBrightnessView()
         {
             InitializeComponent();
-            ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
+            Zalvazo.ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
 
             // A device update refreshes the marker the same way a profile switch does, so both
             // events share one handler.

@@ -18,7 +18,7 @@ namespace RAT6.Views
         public LiftHeightView()
         {
             InitializeComponent();
-            ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
+            Zalvazo.ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
             
             ApplyLocalization();
         }

@@ -14,7 +14,7 @@ namespace RAT6.Views
         public MouseResponseView()
         {
             InitializeComponent();
-            ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
+            Zalvazo.ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
             ApplyLocalization();
         }
 

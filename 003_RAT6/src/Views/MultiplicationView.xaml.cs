@@ -15,7 +15,7 @@ namespace RAT6.Views
         public MultiplicationView()
         {
             InitializeComponent();          
-            ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
+            Zalvazo.ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
             
         }
 

@@ -12,7 +12,7 @@ namespace RAT6.Views
         public PollRateView()
         {
             InitializeComponent();
-            ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
+            Zalvazo.ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
             // The text is set once at construction and again on every LanguageChanged event. Only
             // the description and the reset caption are set here.
             ApplyLocalization();

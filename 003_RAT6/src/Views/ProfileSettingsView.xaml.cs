@@ -13,7 +13,7 @@ namespace RAT6.Views
         public ProfileSettingsView()
         {
             InitializeComponent();
-            ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
+            Zalvazo.ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
         }
 
         public override void OnApplyTemplate()

@@ -7,9 +7,8 @@ using Zalvazo.Branding.Mainstream;
 using Zalvazo.Branding.Mainstream.Models.Device;
 using Zalvazo.Branding.Mainstream.Services.Settings;
 using Zalvazo.Branding.Mainstream.ViewModels;
-using Zalvazo.Devices.Sensors.PMW3310.LiftDetection;
+using static Zalvazo.Devices.Sensors.PMW3310.LiftDetection;
 using Zalvazo.WPF_ControlLib.MVVM;
-using Zalvazo.WPF_ControlLib.Native;
 
 namespace RAT4.ViewModels.Settings
 {

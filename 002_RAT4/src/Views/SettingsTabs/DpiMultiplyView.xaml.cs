@@ -18,7 +18,7 @@ namespace RAT4.Views.SettingsTabs
 		{
 			InitializeComponent();
 			this.Name = "DpiMultiplier";
-			ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
+			Zalvazo.ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
 
 			// The named parts exist after InitializeComponent, so the texts are filled here and
 			// filled again in OnApplyTemplate.

@@ -15,7 +15,7 @@ namespace RAT4.Views.SettingsTabs
 		public DpiSwitchView()
 		{
 			InitializeComponent();
-			ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
+			Zalvazo.ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
 		}
 		public override void OnApplyTemplate()
 		{

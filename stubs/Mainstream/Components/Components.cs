@@ -1,0 +1,45 @@
+// Plain stand-ins for the host shell's tab controls (Zalvazo.Branding.Mainstream.Components).
+using System;
+using System.Globalization;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+
+namespace Zalvazo.Branding.Mainstream.Components.SettingsTabControl
+{
+	/// <summary>The settings tabs, from its ItemsSource or from TabItems in XAML.</summary>
+	public class SettingsTabControl : TabControl
+	{
+	}
+
+	/// <summary>Shows a name as the Pr0fileEditorForms.Localize string of that name, or as it is when there is none.</summary>
+	public class LocalizeConverter : IValueConverter
+	{
+		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+		{
+			var name = value as string;
+			var property = name == null ? null : typeof(Pr0fileEditorForms.Localize).GetProperty(name);
+			return property == null ? value : property.GetValue(null);
+		}
+
+		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+		{
+			throw new NotSupportedException();
+		}
+	}
+}
+
+namespace Zalvazo.Branding.Mainstream.Components.DpiTabControl
+{
+	/// <summary>One tab per DPI level, under a header.</summary>
+	public class DpiTabControl : TabControl
+	{
+		public static readonly DependencyProperty HeaderProperty = DependencyProperty.Register("Header", typeof(object), typeof(DpiTabControl));
+
+		public object Header
+		{
+			get { return GetValue(HeaderProperty); }
+			set { SetValue(HeaderProperty, value); }
+		}
+	}
+}

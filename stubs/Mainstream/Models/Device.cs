@@ -1,0 +1,78 @@
+// Stand-in for the host shell's device models (Zalvazo.Branding.Mainstream.Models.Device).
+using System;
+using System.ComponentModel;
+using Zalvazo.Devices.Sensors;
+
+namespace Zalvazo.Branding.Mainstream.Models.Device
+{
+	/// <summary>A setting held in a feature report of the device, under FeatureId.</summary>
+	public interface IHidSetting
+	{
+		byte FeatureId { get; }
+		byte[] Serialize();
+		void Deserialize(byte[] bytes);
+		void FactoryDefault();
+	}
+
+	public interface ISetting
+	{
+		event EventHandler ValueChanged;
+		void FactoryDefault();
+	}
+
+	public interface ISettingCommand
+	{
+		byte FeatureId { get; }
+		byte[] Serialize();
+		void Deserialize(byte[] serializedBytes);
+	}
+
+	/// <summary>A DPI level that announces each change of its axes or link.</summary>
+	public class ObservableDpiValue : INotifyPropertyChanged
+	{
+		private int m_xValue;
+		private int m_yValue;
+		private bool m_linked;
+
+		public ObservableDpiValue(DpiValue source) : this(source.XAxis, source.YAxis, source.Linked)
+		{
+		}
+
+		public ObservableDpiValue(int xValue, int yValue, bool linked)
+		{
+			m_xValue = xValue;
+			m_yValue = yValue;
+			m_linked = linked;
+		}
+
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		public int XValue
+		{
+			get { return m_xValue; }
+			set { Set("XValue", ref m_xValue, value); }
+		}
+
+		public int YValue
+		{
+			get { return m_yValue; }
+			set { Set("YValue", ref m_yValue, value); }
+		}
+
+		public bool Linked
+		{
+			get { return m_linked; }
+			set { Set("Linked", ref m_linked, value); }
+		}
+
+		private void Set<T>(string propertyName, ref T field, T value)
+		{
+			if (Equals(field, value))
+			{
+				return;
+			}
+			field = value;
+			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+		}
+	}
+}
