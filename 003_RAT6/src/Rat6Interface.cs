@@ -3,7 +3,6 @@ using RAT6.Models;
 using Zalvazo.CustomArgs;
 using Zalvazo.Devices;
 using Zalvazo.Devices.Settings;
-using Zalvazo.ProfileEditorControl;
 using Zalvazo.RATPro;
 using System;
 using System.Collections.Generic;
@@ -299,7 +298,7 @@ namespace RAT6
             // Polling Freq
             packet = new byte[3];
             packet[0] = (byte)Zalvazo.Devices.PacketBuilder.ProfileCommand.MousePollingFrequency;
-            Zalvazo.Devices.Sensors.PollRate.Serialize(ref packet, 1, Zalvazo.Devices.Sensors.PollRate.Hz.Freq1000Hz);
+            Zalvazo.Devices.Sensors.PollRate.Serialize(ref packet, 1, Zalvazo.Devices.Sensors.PollRate.Hz.Hz_1000);
 
             clearPackets.Add(packet);
 
@@ -505,7 +504,7 @@ namespace RAT6
             // Polling Freq
             packet = new byte[3];
             packet[0] = (byte)Zalvazo.Devices.PacketBuilder.ProfileCommand.MousePollingFrequency;
-            Zalvazo.Devices.Sensors.PollRate.Serialize(ref packet, 1, Zalvazo.Devices.Sensors.PollRate.Hz.Freq1000Hz);
+            Zalvazo.Devices.Sensors.PollRate.Serialize(ref packet, 1, Zalvazo.Devices.Sensors.PollRate.Hz.Hz_1000);
 
             clearPackets.Add(packet);         
 
@@ -692,7 +691,7 @@ namespace RAT6
 
                     effect4.Brightness = 255;
                     effect4.Speed = 4000;
-                    effect4.CurrentEffectType = LedEffect.EffectType.Breathing;
+                    effect4.CurrentEffectType = LedEffect.EffectType.None;
 
                     byte[] packet4 = new byte[5];
                     packet4[0] = (byte)Zalvazo.Devices.PacketBuilder.ProfileCommand.SetMouseLedEffect;

@@ -139,12 +139,12 @@ namespace Zalvazo.WPF_ControlLib.Converters
 
 		protected abstract object ConvertBackMethod(object value, Type targetType, object parameter, CultureInfo culture);
 
-		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+		object IValueConverter.Convert(object value, Type targetType, object parameter, CultureInfo culture)
 		{
 			return ConvertMethod(value, targetType, parameter, culture);
 		}
 
-		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+		object IValueConverter.ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
 		{
 			return ConvertBackMethod(value, targetType, parameter, culture);
 		}

@@ -4,7 +4,6 @@ using System.Windows;
 using ProfileDoc;
 
 using Zalvazo;
-using Mainstream;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Zalvazo.Helpers;

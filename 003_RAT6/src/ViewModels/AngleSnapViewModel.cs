@@ -4,7 +4,6 @@ using System;
 using Zalvazo.Devices.Sensors;
 using Zalvazo.RATPro;
 using RAT6.Models;
-using RAT6.Devices.Rat6;
 
 #endregion
 

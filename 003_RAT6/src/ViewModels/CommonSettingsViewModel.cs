@@ -4,7 +4,6 @@ using Zalvazo.Devices.Sensors;
 using Zalvazo.RATPro;
 using Zalvazo.WPF_ControlLib.MVVM;
 using RAT6.Models;
-using RAT6.Devices.Rat6;
 
 namespace RAT6.ViewModels
 {

@@ -5,7 +5,6 @@ using Zalvazo.Branding.Mainstream.Models.Device;
 using Zalvazo.Devices.Sensors;
 using Zalvazo.RATPro;
 using RAT6.Models;
-using RAT6.Devices.Rat6;
 
 #endregion
 

@@ -4,7 +4,6 @@ using System;
 using Zalvazo.Devices;
 using Zalvazo.RATPro;
 using RAT6.Models;
-using RAT6.Devices.Rat6;
 
 #endregion
 
@@ -33,15 +32,16 @@ namespace RAT6.ViewModels
         #region Event Handlers
 
         /// <summary>
-        /// Factory assignment is F for up, G for down and no button for cycle. The snapshot is not
-        /// updated, so Reset afterwards still returns to the assignments from the last load.
+        /// Factory assignment is the DPI-up button for up, the DPI-down button for down and no
+        /// button for cycle. The snapshot is not updated, so Reset afterwards still returns to the
+        /// assignments from the last load.
         /// </summary>
         private void Event_ResetProfile(object sender, EventArgs e)
         {
             //Set the buttons to the factory defaults
-            m_featureMapping.SetFeatureAssignment((byte)Rat6Interface.ButtonId.ButtonF, FeatureMapping.Id.DpiUp);
-            m_featureMapping.SetFeatureAssignment((byte)Rat6Interface.ButtonId.ButtonG, FeatureMapping.Id.DpiDown);
-            m_featureMapping.SetFeatureAssignment((byte)Rat6Interface.ButtonId.None, FeatureMapping.Id.DpiCycle);
+            m_featureMapping.SetFeatureAssignment((byte)Rat6Interface.ButtonId.DpiUpButton, FeatureMapping.Id.DpiUp);
+            m_featureMapping.SetFeatureAssignment((byte)Rat6Interface.ButtonId.DpiDownButton, FeatureMapping.Id.DpiDown);
+            m_featureMapping.SetFeatureAssignment((byte)Rat6Interface.ButtonId.UnSelected, FeatureMapping.Id.DpiCycle);
             Event_PreviewOnSaveCommand(this, null);
         }
 

@@ -4,7 +4,7 @@ using System;
 using Zalvazo.Devices.Sensors;
 using Zalvazo.RATPro;
 using RAT6.Models;
-using RAT6.Devices.Rat6;
+using Zalvazo.Branding.Mainstream.Models.Device;
 #endregion
 
 namespace RAT6.ViewModels

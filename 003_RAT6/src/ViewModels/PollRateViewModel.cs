@@ -14,7 +14,7 @@ namespace RAT6.ViewModels
         //--------------------------------------------------//
         #region Private Data [*]
 
-        private readonly PollRate.Hz Default = PollRate.Hz._1000;
+        private readonly PollRate.Hz Default = PollRate.Hz.Hz_1000;
         private readonly PollRate m_settingReference;
         private PollRate.Hz s_localValue;
 

@@ -58,7 +58,7 @@ namespace RAT6.ViewModels
             DpiValue.YValue = Default.YAxis;
             DpiValue.Linked = Default.Linked;
             // Maps the precision-aim feature back to its own button.
-            m_featureMap.SetFeatureAssignment((byte)Rat6Interface.ButtonId.PrecisionAim, (FeatureMapping.Id)Rat6Interface.ButtonId.PrecisionAim);
+            m_featureMap.SetFeatureAssignment((byte)Rat6Interface.ButtonId.PrecisionAimButton, (FeatureMapping.Id)Rat6Interface.ButtonId.PrecisionAimButton);
             // Writes the defaults into the settings and makes the current mapping the new
             // baseline.
             SaveToSettings();
@@ -93,11 +93,11 @@ namespace RAT6.ViewModels
         public Rat6Interface.ButtonId SelectedFeatureAssignment
         {
             // Reports UnSelected when there is no feature map.
-            get { return m_featureMap == null ? Rat6Interface.ButtonId.UnSelected : (Rat6Interface.ButtonId)m_featureMap.GetFeatureAssignment((FeatureMapping.Id)Rat6Interface.ButtonId.PrecisionAim); }
+            get { return m_featureMap == null ? Rat6Interface.ButtonId.UnSelected : (Rat6Interface.ButtonId)m_featureMap.GetFeatureAssignment((FeatureMapping.Id)Rat6Interface.ButtonId.PrecisionAimButton); }
             set
             {
                 // Writes straight into the feature map; Reset puts the baseline back.
-                m_featureMap.SetFeatureAssignment((byte)value, (FeatureMapping.Id)Rat6Interface.ButtonId.PrecisionAim);
+                m_featureMap.SetFeatureAssignment((byte)value, (FeatureMapping.Id)Rat6Interface.ButtonId.PrecisionAimButton);
                 OnPropertyChanged("SelectedFeatureAssignment");
             }
         }
@@ -146,7 +146,7 @@ namespace RAT6.ViewModels
             DpiValue.Linked = m_settings.Value.Linked;
             
             // The mapping baseline is captured on load.
-            m_initialValue = (Rat6Interface.ButtonId)m_featureMap.GetFeatureAssignment((FeatureMapping.Id)Rat6Interface.ButtonId.PrecisionAim);
+            m_initialValue = (Rat6Interface.ButtonId)m_featureMap.GetFeatureAssignment((FeatureMapping.Id)Rat6Interface.ButtonId.PrecisionAimButton);
             OnPropertyChanged("SelectedFeatureAssignment");
         }
 
@@ -156,7 +156,7 @@ namespace RAT6.ViewModels
             m_settings.Value.YAxis = DpiValue.YValue;
             m_settings.Value.Linked = DpiValue.Linked;
 
-            m_initialValue = (Rat6Interface.ButtonId)m_featureMap.GetFeatureAssignment((FeatureMapping.Id)Rat6Interface.ButtonId.PrecisionAim);
+            m_initialValue = (Rat6Interface.ButtonId)m_featureMap.GetFeatureAssignment((FeatureMapping.Id)Rat6Interface.ButtonId.PrecisionAimButton);
             OnPropertyChanged("SelectedFeatureAssignment");
         }
         
@@ -169,7 +169,7 @@ namespace RAT6.ViewModels
             DpiValue.YValue = m_settings.Value.YAxis;
             DpiValue.Linked = m_settings.Value.Linked;
 
-            m_featureMap.SetFeatureAssignment((byte)m_initialValue, (FeatureMapping.Id)Rat6Interface.ButtonId.PrecisionAim);
+            m_featureMap.SetFeatureAssignment((byte)m_initialValue, (FeatureMapping.Id)Rat6Interface.ButtonId.PrecisionAimButton);
             OnPropertyChanged("SelectedFeatureAssignment");
         }
 

@@ -2,7 +2,6 @@
 
 using System;
 using Zalvazo.WPF_ControlLib.MVVM;
-using RAT6.Devices.Rat6;
 
 #endregion
 

@@ -1,5 +1,4 @@
 using Zalvazo.WPF_ControlLib.MVVM;
-using Zalvazo.WPF_ControlLib.UI_SettingsPageControl.ViewModels;
 using Zalvazo.RATPro;
 
 namespace RAT6.ViewModels

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Controls;
 using System.Windows;
 using Zalvazo.RATPro;
-using Zalvazo.StoredProfiles.Interfaces;
-using Pr0fileEditor;
 using Pr0fileEditorForms;
 using RAT6.Pages.Programming.ADNS9800;
 using RAT6.Pages.Programming;

@@ -151,15 +151,15 @@ namespace RAT6.Pages.Programming.PMW3310
         public void LoadFromSettings()
         {
             byte buttonid;
-            SettingReference.GetFeatureAssignment(FeatureMapping.Id.DpiCycleId, out buttonid);
+            SettingReference.GetFeatureAssignment(FeatureMapping.Id.DpiCycle, out buttonid);
             // Any byte casts without error, even one that matches no named ButtonId.
             DpiCycleButtonId = (Rat6Interface.ButtonId)buttonid;
 
-            SettingReference.GetFeatureAssignment(FeatureMapping.Id.DpiUpId, out buttonid);
+            SettingReference.GetFeatureAssignment(FeatureMapping.Id.DpiUp, out buttonid);
             DpiUpButtonId = (Rat6Interface.ButtonId)buttonid;
 
 
-            SettingReference.GetFeatureAssignment(FeatureMapping.Id.DpiDownId, out buttonid);
+            SettingReference.GetFeatureAssignment(FeatureMapping.Id.DpiDown, out buttonid);
             DpiDownButtonId = (Rat6Interface.ButtonId)buttonid;
         }
         public void SaveToSettings()
@@ -175,21 +175,21 @@ namespace RAT6.Pages.Programming.PMW3310
 
             // The choice goes straight into the mapping, so the mapping, not this control, holds
             // the state that SetFeaturePackets sends.
-            SettingReference.SetFeatureAssignment((byte)DpiCycleButtonId, FeatureMapping.Id.DpiCycleId);
+            SettingReference.SetFeatureAssignment((byte)DpiCycleButtonId, FeatureMapping.Id.DpiCycle);
         }
 
         private void Event_DpiUp_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             w_dpiUpSelection.SetImage(w_dpiUpImage);
 
-            SettingReference.SetFeatureAssignment((byte)DpiUpButtonId, FeatureMapping.Id.DpiUpId);
+            SettingReference.SetFeatureAssignment((byte)DpiUpButtonId, FeatureMapping.Id.DpiUp);
         }
 
         private void Event_DpiDown_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             w_dpiDownSelection.SetImage(w_dpiDownImage);
 
-            SettingReference.SetFeatureAssignment((byte)DpiDownButtonId, FeatureMapping.Id.DpiDownId);
+            SettingReference.SetFeatureAssignment((byte)DpiDownButtonId, FeatureMapping.Id.DpiDown);
         }
 
         private void Event_ReloadMappingData(object sender, EventArgs e)
