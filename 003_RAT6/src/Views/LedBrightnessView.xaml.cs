@@ -30,6 +30,7 @@ namespace RAT6.Views
             if (Rat6Interface.Instance.ProfileDevice == null)
             {
                 w_modeRectangle.Fill = new SolidColorBrush(Colors.Red);
+                return;
             }
 
             // Profile index to marker colour: 0 black, 1 red, 2 blue, 3 magenta, and any other

@@ -79,6 +79,7 @@ namespace RAT6.Pages.Programming.ADNS9800
 
             w_dpiUpButtonItem.Content = "Rocker Up";
             w_dpiDownButtonItem.Content = "Rocker Down";
+            w_precsionAimItem.Content = Localize.PrecisionAim;
 
             w_scrollWheelForwardItem.Content = Localize.ScrollWheelForward;
             w_scrollWheelBackItem.Content = Localize.ScrollWheelBack;
