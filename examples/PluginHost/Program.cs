@@ -1,0 +1,53 @@
+// Example host: does the host profile editor's part for one device plug-in and no more.
+//   PluginHost RAT4   loads RAT4.Controller from assembly RAT4 (and RAT6 likewise, once it exists).
+using System;
+using System.Reflection;
+using System.Windows;
+using System.Windows.Threading;
+using Zalvazo.DeviceSeeds;
+using Zalvazo.Devices;
+using Zalvazo.Interfaces;
+
+namespace PluginHost
+{
+	public static class Program
+	{
+		[STAThread]
+		public static int Main(string[] args)
+		{
+			if (args.Length != 1)
+			{
+				Console.Error.WriteLine("Usage: PluginHost <plug-in>, for example: PluginHost RAT4");
+				return 2;
+			}
+			var name = args[0];
+
+			// The plug-in's views capture Application.Current, so the application comes first.
+			var app = new Application { ShutdownMode = ShutdownMode.OnExplicitShutdown };
+
+			// A plug-in is the assembly of its name, and its entry class is <name>.Controller.
+			var type = Assembly.Load(name).GetType(name + ".Controller", true);
+			var plugin = (IProfileDevice)Activator.CreateInstance(type);
+			var seeded = plugin as IControllerDllContainsSeed;
+			if (seeded != null)
+			{
+				seeded.InstallSeed();
+			}
+
+			// The stand-in mouse. Other plug-ins have none yet and run their no-device paths.
+			if (name == "RAT4")
+			{
+				AttachedDevices.Attach(new DpiDevice(0x0738, 0x1731, "RAT4", "1.0.0.0", 0x0100));
+			}
+
+			// The shell raises ViewInitialized when it is loaded and ViewUninitialized when it is unloaded.
+			var window = new Window { Title = name, Width = 800, Height = 600 };
+			window.Content = plugin.ApplicationView(null);
+			// Taking the view out of the window unloads it. Unloaded is raised from the dispatcher queue,
+			// so the shutdown is queued behind it.
+			window.Closing += (sender, e) => window.Content = null;
+			window.Closed += (sender, e) => app.Dispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, new Action(app.Shutdown));
+			return app.Run(window);
+		}
+	}
+}
