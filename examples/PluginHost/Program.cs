@@ -1,5 +1,5 @@
 // Example host: does the host profile editor's part for one device plug-in and no more.
-//   PluginHost RAT4   loads RAT4.Controller from assembly RAT4 (and RAT6 likewise, once it exists).
+//   PluginHost RAT4   loads RAT4.Controller from assembly RAT4, and PluginHost RAT6 RAT6.Controller.
 using System;
 using System.Reflection;
 using System.Windows;
@@ -34,10 +34,14 @@ namespace PluginHost
 				seeded.InstallSeed();
 			}
 
-			// The stand-in mouse. Other plug-ins have none yet and run their no-device paths.
+			// The stand-in mouse of the plug-in.
 			if (name == "RAT4")
 			{
 				AttachedDevices.Attach(new DpiDevice(0x0738, 0x1731, "RAT4", "1.0.0.0", 0x0100));
+			}
+			else if (name == "RAT6")
+			{
+				AttachedDevices.Attach(new ProfileDevice(0x0738, 0x1732, 1));
 			}
 
 			// The shell raises ViewInitialized when it is loaded and ViewUninitialized when it is unloaded.

@@ -39,6 +39,7 @@ namespace Pr0fileEditorForms
 		public static string KameleonEffectDescription { get { return "Kameleon effect description"; } }
 		public static string KameleonEffectNote { get { return "Kameleon effect note"; } }
 		public static string Knowledgebase { get { return "Knowledgebase"; } }
+		public static string LEDProperties { get { return "LED"; } }
 		public static string LEDBrightness { get { return "LED brightness"; } }
 		public static string LedColour { get { return "LED colour"; } }
 		public static string LedEffect { get { return "LED effect"; } }
@@ -68,6 +69,7 @@ namespace Pr0fileEditorForms
 		public static string ResetToFactoryDefaults { get { return "Reset to factory defaults"; } }
 		public static string ResetToFactoryDefaults_Description { get { return "Reset the mouse to its factory defaults?"; } }
 		public static string RightMouseButton { get { return "Right mouse button"; } }
+		public static string Rotax { get { return "Rotation"; } }
 		public static string Rotax_Description { get { return "Rotation of the sensor axes."; } }
 		public static string ScrollWheelBack { get { return "Scroll wheel back"; } }
 		public static string ScrollWheelButton { get { return "Scroll wheel button"; } }

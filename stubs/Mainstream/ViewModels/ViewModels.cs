@@ -110,7 +110,7 @@ namespace Zalvazo.Branding.Mainstream.ViewModels
 	{
 		public SupportViewModelBase(IUrlLauncher launcher)
 		{
-			OpenUri = new DelegateCommand(uri => launcher.Launch((string)uri), uri => uri is string);
+			OpenUri = new DelegateCommand(uri => launcher.Launch((string)uri));
 		}
 
 		public DelegateCommand OpenUri { get; private set; }
