@@ -1,7 +1,7 @@
 // Stand-in for the host shell's device models (Zalvazo.Branding.Mainstream.Models.Device).
 using System;
-using System.ComponentModel;
 using Zalvazo.Devices.Sensors;
+using Zalvazo.WPF_ControlLib.MVVM;
 
 namespace Zalvazo.Branding.Mainstream.Models.Device
 {
@@ -28,7 +28,7 @@ namespace Zalvazo.Branding.Mainstream.Models.Device
 	}
 
 	/// <summary>A DPI level that announces each change of its axes or link.</summary>
-	public class ObservableDpiValue : INotifyPropertyChanged
+	public class ObservableDpiValue : ViewModelBase
 	{
 		private int m_xValue;
 		private int m_yValue;
@@ -44,8 +44,6 @@ namespace Zalvazo.Branding.Mainstream.Models.Device
 			m_yValue = yValue;
 			m_linked = linked;
 		}
-
-		public event PropertyChangedEventHandler PropertyChanged;
 
 		public int XValue
 		{
@@ -63,16 +61,6 @@ namespace Zalvazo.Branding.Mainstream.Models.Device
 		{
 			get { return m_linked; }
 			set { Set("Linked", ref m_linked, value); }
-		}
-
-		private void Set<T>(string propertyName, ref T field, T value)
-		{
-			if (Equals(field, value))
-			{
-				return;
-			}
-			field = value;
-			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
 		}
 	}
 }
