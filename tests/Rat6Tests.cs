@@ -230,6 +230,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void CommonSettingsShowTheDefaultsWithoutAMouse()
+		{
+			var service = new ProfiledDeviceHardwareService();
+			var vm = new CommonSettingsViewModel(service);
+			vm.Initialize();
+			service.Initialize();
+			Assert.False(vm.LiftHeightSetting.IsDeviceAvailable);
+			Assert.Equal(1.5, vm.LiftHeightSetting.Value);
+			Assert.Equal(255, vm.LedBrightnessViewModel.ModeBrightness);
+			Assert.True(vm.SettingsOnDevice);
+			Assert.False(vm.LedBrightnessViewModel.ResetCommand.CanExecute(null));
+		}
+
+		[Fact]
 		public void FactoryResetWritesTheGlobalDefaultsToTheMouse()
 		{
 			var device = new ProfileDevice(1848, 5938, 1);
