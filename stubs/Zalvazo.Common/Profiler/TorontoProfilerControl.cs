@@ -11,8 +11,6 @@ namespace Zalvazo.Profiler
 		private readonly List<Guid> m_aliases = new List<Guid>();
 		private readonly List<ProfilerPlugin> m_plugins = new List<ProfilerPlugin>();
 
-		public bool IsRunning { get; private set; }
-
 		public void AddSupportedAlias(Guid alias)
 		{
 			m_aliases.Add(alias);
@@ -26,13 +24,11 @@ namespace Zalvazo.Profiler
 		public void Start()
 		{
 			m_plugins.ForEach(plugin => plugin.Start());
-			IsRunning = true;
 		}
 
 		public void Close()
 		{
 			m_plugins.ForEach(plugin => plugin.Stop());
-			IsRunning = false;
 		}
 	}
 }

@@ -44,13 +44,11 @@ namespace Zalvazo.RATPro
 			Directional.AxisDirection directionalAxis = Directional.AxisDirection.Positive)
 		{
 			Band = band;
-			Count = count;
 			Role = role;
 			DirectionalAxis = directionalAxis;
 		}
 
 		public int Band { get; private set; }
-		public int Count { get; private set; }
 		public PersistRole.EnumRoleType Role { get; private set; }
 		public Directional.AxisDirection DirectionalAxis { get; private set; }
 	}
@@ -71,9 +69,6 @@ namespace Zalvazo.RATPro
 		protected RatProInterface(int profileSlotCount, int sectionCount, Guid alias, Guid bAlias)
 		{
 			ProfileSlotCount = profileSlotCount;
-			SectionCount = sectionCount;
-			Alias = alias;
-			BAlias = bAlias;
 			AttachedDevices.Changed += Event_DevicesChanged;
 		}
 
@@ -81,9 +76,6 @@ namespace Zalvazo.RATPro
 		public event EventHandler SelectedProfileChanged;
 
 		public int ProfileSlotCount { get; private set; }
-		public int SectionCount { get; private set; }
-		public Guid Alias { get; private set; }
-		public Guid BAlias { get; private set; }
 		public SupportedSensors Sensor { get; set; }
 		public bool IsDeviceLockingEnabled { get; set; }
 		public Dictionary<int, ControlAssignment> ControlAssignments { get; protected set; }

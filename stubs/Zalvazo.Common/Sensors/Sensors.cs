@@ -15,11 +15,6 @@ namespace Zalvazo.Devices.Sensors
 	{
 		public bool Value { get; set; }
 
-		public int Size
-		{
-			get { return 1; }
-		}
-
 		public void Serialize(ref byte[] buffer, int offset)
 		{
 			Serialize(ref buffer, offset, Value);
