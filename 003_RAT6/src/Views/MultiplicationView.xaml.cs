@@ -16,6 +16,7 @@ namespace RAT6.Views
         {
             InitializeComponent();          
             Zalvazo.ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
+            Event_LanguageChanged(null);
             
         }
 

@@ -5,6 +5,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 
+[assembly: ThemeInfo(ResourceDictionaryLocation.None, ResourceDictionaryLocation.SourceAssembly)]
+
 namespace Zalvazo.Branding.Mainstream.Components.SettingsTabControl
 {
 	/// <summary>The settings tabs, from its ItemsSource or from TabItems in XAML.</summary>
@@ -31,10 +33,21 @@ namespace Zalvazo.Branding.Mainstream.Components.SettingsTabControl
 
 namespace Zalvazo.Branding.Mainstream.Components.DpiTabControl
 {
-	/// <summary>One tab per DPI level, under a header.</summary>
+	/// <summary>One tab per DPI level, numbered from 1, under a header (template in Themes/Generic.xaml).</summary>
 	public class DpiTabControl : TabControl
 	{
 		public static readonly DependencyProperty HeaderProperty = DependencyProperty.Register("Header", typeof(object), typeof(DpiTabControl));
+
+		static DpiTabControl()
+		{
+			DefaultStyleKeyProperty.OverrideMetadata(typeof(DpiTabControl), new FrameworkPropertyMetadata(typeof(DpiTabControl)));
+		}
+
+		protected override void PrepareContainerForItemOverride(DependencyObject element, object item)
+		{
+			base.PrepareContainerForItemOverride(element, item);
+			((TabItem)element).Header = Items.IndexOf(item) + 1;
+		}
 
 		public object Header
 		{

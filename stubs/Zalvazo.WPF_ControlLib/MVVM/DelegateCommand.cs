@@ -19,7 +19,14 @@ namespace Zalvazo.WPF_ControlLib.MVVM
 			m_canExecute = canExecute;
 		}
 
-		public event EventHandler CanExecuteChanged;
+		private EventHandler m_canExecuteChanged;
+
+		/// <summary>Raised by RaiseCanExecuteChanged, and whenever WPF suggests that commands re-query.</summary>
+		public event EventHandler CanExecuteChanged
+		{
+			add { m_canExecuteChanged += value; CommandManager.RequerySuggested += value; }
+			remove { m_canExecuteChanged -= value; CommandManager.RequerySuggested -= value; }
+		}
 
 		public bool CanExecute(object parameter)
 		{
@@ -33,7 +40,7 @@ namespace Zalvazo.WPF_ControlLib.MVVM
 
 		public void RaiseCanExecuteChanged()
 		{
-			CanExecuteChanged?.Invoke(this, EventArgs.Empty);
+			m_canExecuteChanged?.Invoke(this, EventArgs.Empty);
 		}
 	}
 }

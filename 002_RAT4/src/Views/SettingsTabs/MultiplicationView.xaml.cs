@@ -36,9 +36,9 @@ namespace RAT4.Views.SettingsTabs
         public MultiplicationView()
         {
             InitializeComponent();
-            // The labels are only filled when the language-change event fires. Nothing here fills
-            // them at construction or on template application.
+            // The labels are filled here and again whenever the language changes.
             EventsInstance.Events.LanguageChanged.Register(Event_LanguageChanged);
+            Event_LanguageChanged(null);
         }
 
         public ushort Multiplication
