@@ -170,10 +170,6 @@ namespace Tests
 				mouse.Access.Write(height);
 				mouse.Access.Write(new LiftCalibrationCommandSetting(LiftDetection.Commands.DetectCalibration));
 				mouse.Access.Read(height);
-				Assert.Equal(LiftDetection.Status.AwaitingCalibration, height.Status);
-
-				mouse.Device.LiftStatus = LiftDetection.Status.Calibrated;
-				mouse.Access.Read(height);
 				Assert.Equal(LiftDetection.Status.Calibrated, height.Status);
 				Assert.Equal(2.0, height.Value);
 

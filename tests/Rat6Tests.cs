@@ -74,6 +74,14 @@ namespace Tests
 				s.LedEffect.Speed = 5000;
 				s.FeatureMap.SetFeatureAssignment((byte)Rat6Interface.ButtonId.Back, FeatureMapping.Id.DpiCycle);
 			});
+			// The profile holds a single button assignment; the default buttons stay as Rat6Interface sets them.
+			var xmlDoc = new XmlDocument();
+			xmlDoc.Load(path);
+			foreach (var feature in xmlDoc.SelectNodes("//Feature[@Id!='DpiCycle']").Cast<XmlNode>().ToList())
+			{
+				feature.ParentNode.RemoveChild(feature);
+			}
+			xmlDoc.Save(path);
 			var angleSnap = new AngleSnapViewModel();
 			var multiply = new DpiMultiplyViewModel();
 			var pollRate = new PollRateViewModel();
@@ -90,6 +98,9 @@ namespace Tests
 			Assert.Equal(2000, dpi.ModeTwo.XValue);
 			Assert.Equal(600, precisionAim.DpiValue.XValue);
 			Assert.Equal(Rat6Interface.ButtonId.Back, dpiSwitch.DpiCycleButton);
+			Assert.Equal(Rat6Interface.ButtonId.DpiUpButton, dpiSwitch.DpiUpButton);
+			Assert.Equal(Rat6Interface.ButtonId.DpiDownButton, dpiSwitch.DpiDownButton);
+			Assert.Equal(Rat6Interface.ButtonId.PrecisionAimButton, precisionAim.SelectedFeatureAssignment);
 			Assert.Equal(5000, kameleon.Speed);
 			Assert.DoesNotContain(new ProfileSettingViewModelBase[] { angleSnap, multiply, pollRate, dpi, precisionAim, dpiSwitch }, vm => vm.IsDifferentFromProfile);
 		}

@@ -1,9 +1,12 @@
 // Example host: does the host profile editor's part for one device plug-in and no more.
 //   PluginHost RAT4   loads RAT4.Controller from assembly RAT4, and PluginHost RAT6 RAT6.Controller.
+//   An optional second argument is the profile file to open (default <plug-in>.xml in the current folder).
 using System;
+using System.IO;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Threading;
+using Zalvazo.CustomArgs;
 using Zalvazo.DeviceSeeds;
 using Zalvazo.Devices;
 using Zalvazo.Interfaces;
@@ -15,12 +18,14 @@ namespace PluginHost
 		[STAThread]
 		public static int Main(string[] args)
 		{
-			if (args.Length != 1)
+			if (args.Length < 1 || args.Length > 2)
 			{
-				Console.Error.WriteLine("Usage: PluginHost <plug-in>, for example: PluginHost RAT4");
+				Console.Error.WriteLine("Usage: PluginHost <plug-in> [<profile file>], for example: PluginHost RAT6 RAT6.xml");
 				return 2;
 			}
 			var name = args[0];
+			var profilePath = Path.GetFullPath(args.Length == 2 ? args[1] : name + ".xml");
+			ProfileDoc.Instance.Profile = new ProfileDoc.Profile(profilePath);
 
 			// The plug-in's views capture Application.Current, so the application comes first.
 			var app = new Application { ShutdownMode = ShutdownMode.OnExplicitShutdown };
@@ -46,7 +51,11 @@ namespace PluginHost
 
 			// The shell raises ViewInitialized when it is loaded and ViewUninitialized when it is unloaded.
 			var window = new Window { Title = name, Width = 800, Height = 600 };
-			window.Content = plugin.ApplicationView(null);
+			var view = (FrameworkElement)plugin.ApplicationView(null);
+			window.Content = view;
+			// Once the view is loaded, after ViewInitialized, the plug-in has registered for the profile
+			// events: the host opens the profile as it does when the user opens one.
+			view.Loaded += (sender, e) => Zalvazo.ProfileEvents.EventsInstance.Events.NewProfileData.Raise(new NewProfileDataArgs(profilePath));
 			// Taking the view out of the window unloads it. Unloaded is raised from the dispatcher queue,
 			// so the shutdown is queued behind it.
 			window.Closing += (sender, e) => window.Content = null;

@@ -1,7 +1,9 @@
-// Stand-in for the host's update check (Zalvazo.Branding.Mainstream.PackageUpdate). It reads the
-// update list at the address it is given; each line names a package and its newest version:
+// Stand-in for the host's update check (Zalvazo.Branding.Mainstream.PackageUpdate), a working
+// replacement: it reads the update list at the address it is given; each line names a package and its
+// newest version:
 //   <vendor id, hex> <product id, hex> <Software|Driver> <version>
-// A list that cannot be read reports no update.
+// A list that cannot be read reports no update. The address in the code is a placeholder that never
+// resolves, so there the check reports no update.
 using System;
 using System.Globalization;
 using System.Net;

@@ -1,4 +1,5 @@
-// Plain stand-in for the host program's localised strings (Pr0fileEditorForms.Localize): the English text of each string.
+// Plain stand-in for the host program's localised strings (Pr0fileEditorForms.Localize): English text;
+// where the host's text is not known (the descriptions, for example), a placeholder built from the string's name.
 namespace Pr0fileEditorForms
 {
 	public static class Localize

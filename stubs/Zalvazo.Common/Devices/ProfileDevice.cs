@@ -37,18 +37,6 @@ namespace Zalvazo.Devices
 		{
 		}
 
-		/// <summary>Every profile packet written so far, in order.</summary>
-		public IList<byte[]> WrittenPackets
-		{
-			get
-			{
-				lock (m_packets)
-				{
-					return m_packets.ToList();
-				}
-			}
-		}
-
 		public static byte[] PacketLockProfile(byte profileSlot, bool lockIt)
 		{
 			return new byte[] { (byte)PacketBuilder.ProfileCommand.LockProfile, profileSlot, lockIt ? (byte)1 : (byte)0 };
@@ -141,9 +129,9 @@ namespace Zalvazo.Devices
 			yield return Enum.GetValues(typeof(Id)).Cast<Id>().Select(GetFeatureAssignment).ToArray();
 		}
 
+		/// <summary>Lays the loaded assignments over the ones already set, e.g. the device's default buttons.</summary>
 		public void Deserialize(IDictionary<Id, byte> assignments)
 		{
-			m_assignments.Clear();
 			foreach (var pair in assignments)
 			{
 				m_assignments[pair.Key] = pair.Value;

@@ -41,7 +41,7 @@ namespace Zalvazo.Devices
 		public int PrecisionY { get; set; }
 
 		/// <summary>The sensor's lift detection state, which the mouse moves on through its calibration.</summary>
-		public LiftDetection.Status LiftStatus { get; set; }
+		public LiftDetection.Status LiftStatus { get; private set; }
 
 		public ushort GetRevFromDeviceMemory()
 		{
@@ -70,11 +70,18 @@ namespace Zalvazo.Devices
 			return base.SetFeature(report);
 		}
 
-		/// <summary>The lift-detection report is the stored height followed by the status.</summary>
+		/// <summary>
+		/// The lift-detection report is the stored height followed by the status. The first status read
+		/// after a calibration starts reports Calibrated, as a mouse does once it has been moved.
+		/// </summary>
 		public override byte[] GetFeature(byte reportId)
 		{
 			if (reportId == LiftDetectionFeature)
 			{
+				if (LiftStatus == LiftDetection.Status.AwaitingCalibration)
+				{
+					LiftStatus = LiftDetection.Status.Calibrated;
+				}
 				var height = base.GetFeature(reportId);
 				return new byte[] { reportId, height == null ? (byte)0 : height[1], (byte)LiftStatus };
 			}

@@ -18,25 +18,13 @@ namespace Zalvazo.CustomArgs
 		public string Path { get; private set; }
 	}
 
+	/// <summary>Raised by the host when it renames a profile; the plug-ins take no data from it.</summary>
 	public class ProfileRenamedArgs
 	{
-		public ProfileRenamedArgs(string oldPath, string newPath)
-		{
-			OldPath = oldPath;
-			NewPath = newPath;
-		}
-
-		public string OldPath { get; private set; }
-		public string NewPath { get; private set; }
 	}
 
+	/// <summary>Raised by the host when it deletes a profile; the plug-ins take no data from it.</summary>
 	public class DeleteProfileArgs
 	{
-		public DeleteProfileArgs(string path)
-		{
-			Path = path;
-		}
-
-		public string Path { get; private set; }
 	}
 }

@@ -1,5 +1,5 @@
 // Plain stand-in for the vendor's background profiler host (Zalvazo.Profiler): it only keeps its
-// aliases and plug-ins and starts and stops the plug-ins; it watches no programs.
+// plug-ins and starts and stops them; it watches no programs.
 using System;
 using System.Collections.Generic;
 using Zalvazo.Profiler.Plugins;
@@ -8,12 +8,10 @@ namespace Zalvazo.Profiler
 {
 	public class TorontoProfilerControl
 	{
-		private readonly List<Guid> m_aliases = new List<Guid>();
 		private readonly List<ProfilerPlugin> m_plugins = new List<ProfilerPlugin>();
 
 		public void AddSupportedAlias(Guid alias)
 		{
-			m_aliases.Add(alias);
 		}
 
 		public void AddPlugin(ProfilerPlugin plugin)

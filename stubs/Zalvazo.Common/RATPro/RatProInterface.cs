@@ -3,6 +3,7 @@
 // device. The host profile editor raises the profile events; the device is the attached stand-in.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Xml;
 using BraveRia.Schema.SD;
@@ -63,7 +64,6 @@ namespace Zalvazo.RATPro
 			Primary,
 		}
 
-		private readonly List<SupportedSensors> m_supportedSensors = new List<SupportedSensors>();
 		private int m_selectedProfile;
 
 		protected RatProInterface(int profileSlotCount, int sectionCount, Guid alias, Guid bAlias)
@@ -80,9 +80,9 @@ namespace Zalvazo.RATPro
 		public bool IsDeviceLockingEnabled { get; set; }
 		public Dictionary<int, ControlAssignment> ControlAssignments { get; protected set; }
 
+		/// <summary>Sensor is the one in use; the stand-in keeps no list of the others.</summary>
 		protected void AddSupportedSensor(SupportedSensors sensor)
 		{
-			m_supportedSensors.Add(sensor);
 		}
 
 		/// <summary>The attached device that IsDeviceValid accepts, or null.</summary>
@@ -136,9 +136,17 @@ namespace Zalvazo.RATPro
 			xmlDoc.Save(path);
 		}
 
-		/// <summary>Fills the sensor settings from the profile file that the host has loaded.</summary>
+		/// <summary>
+		/// Fills the sensor settings from the profile file that the host has loaded. A file that does not
+		/// exist yet is a new profile: the sensor settings return to their defaults.
+		/// </summary>
 		protected void Event_NewProFileData(NewProfileDataArgs argument)
 		{
+			if (!File.Exists(argument.Path))
+			{
+				((SensorSettingsBase)GetSensorSettings(Sensor)).ResetToDefaults();
+				return;
+			}
 			var xmlDoc = new XmlDocument();
 			xmlDoc.Load(argument.Path);
 			if (xmlDoc.DocumentElement != null && xmlDoc.DocumentElement.Name == XmlRootTag)

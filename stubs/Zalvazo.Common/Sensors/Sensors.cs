@@ -44,11 +44,6 @@ namespace Zalvazo.Devices.Sensors
 		{
 			buffer[offset] = value;
 		}
-
-		public static byte Deserialize(byte[] buffer, int offset)
-		{
-			return buffer[offset];
-		}
 	}
 
 	public class DpiValue
