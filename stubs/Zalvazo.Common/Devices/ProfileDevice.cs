@@ -1,6 +1,6 @@
 // Stand-in for the vendor framework's profile-holding mouse (Zalvazo.Devices.ProfileDevice) and its
-// profile commands. The stand-in mouse keeps every profile packet written to it, in order; a save
-// packet also keeps its feature reports as saved.
+// profile commands. The stand-in mouse takes the profile packets written to it, in order; a save
+// packet keeps its feature reports as saved.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -31,8 +31,6 @@ namespace Zalvazo.Devices
 
 	public class ProfileDevice : HidDevice
 	{
-		private readonly List<byte[]> m_packets = new List<byte[]>();
-
 		public ProfileDevice(ushort vid, ushort pid, byte interfaceNumber) : base(vid, pid, interfaceNumber)
 		{
 		}
@@ -62,15 +60,11 @@ namespace Zalvazo.Devices
 		{
 			return Task.Run(() =>
 			{
-				lock (m_packets)
+				foreach (var packet in packets)
 				{
-					foreach (var packet in packets)
+					if (packet.Length > 0 && packet[0] == (byte)PacketBuilder.ProfileCommand.SaveDeviceValues)
 					{
-						m_packets.Add((byte[])packet.Clone());
-						if (packet.Length > 0 && packet[0] == (byte)PacketBuilder.ProfileCommand.SaveDeviceValues)
-						{
-							Save();
-						}
+						Save();
 					}
 				}
 			});

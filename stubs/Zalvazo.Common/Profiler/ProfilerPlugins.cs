@@ -6,13 +6,6 @@ namespace Zalvazo.Profiler.Plugins
 {
 	public abstract class ProfilerPlugin
 	{
-		public virtual void Start()
-		{
-		}
-
-		public virtual void Stop()
-		{
-		}
 	}
 
 	public class ProfileLinker : ProfilerPlugin
