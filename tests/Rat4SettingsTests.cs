@@ -119,7 +119,9 @@ namespace Tests
 			vm.Setting.Value = true;
 			vm.Apply.Execute(null);
 			Assert.Null(mouse.Device.GetFeature(23));
-			Assert.False(new PrecisionAimItemViewModel(service).DeviceAvailable);
+			var precisionAim = new PrecisionAimItemViewModel(service);
+			precisionAim.ResetToFactoryDefaults();
+			Assert.False(precisionAim.DeviceAvailable);
 		}
 
 		[Fact]

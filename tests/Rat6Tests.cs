@@ -119,6 +119,7 @@ namespace Tests
 			kameleon.ZoneTwo.G = 200;
 
 			EventsInstance.Events.Command_SaveProfile.Raise(null);
+			Assert.False(dpiSwitch.IsDifferentFromProfile);
 
 			var xmlDoc = new XmlDocument();
 			xmlDoc.Load(path);
@@ -233,6 +234,11 @@ namespace Tests
 				vm.ResetMouseCommand.Execute(null);
 				Assert.Equal(new byte[] { 0xEF, 15 }, device.GetSavedFeature(0xEF));
 				Assert.Equal(new byte[] { 0x0C, 255, 255 }, device.GetSavedFeature(0x0C));
+
+				// A page that has had no hardware event yet still applies its values.
+				var led = new LedBrightnessViewModel(service) { DpiBrightness = 10, ModeBrightness = 20 };
+				led.ApplyCommand.Execute(null);
+				Assert.Equal(new byte[] { 0x0C, 10, 20 }, device.GetSavedFeature(0x0C));
 			}
 			finally
 			{
@@ -252,6 +258,17 @@ namespace Tests
 			Assert.Equal(255, vm.LedBrightnessViewModel.ModeBrightness);
 			Assert.True(vm.SettingsOnDevice);
 			Assert.False(vm.LedBrightnessViewModel.ResetCommand.CanExecute(null));
+
+			vm.LiftHeightSetting.Value = 2.5;
+			vm.LedBrightnessViewModel.DpiBrightness = 100;
+			vm.ResetMouseCommand.Execute(null);
+			Assert.Equal(1.5, vm.LiftHeightSetting.Value);
+			Assert.Equal(255, vm.LedBrightnessViewModel.DpiBrightness);
+
+			var led = new LedBrightnessViewModel(service) { DpiBrightness = 10 };
+			led.ResetCommand.Execute(null);
+			Assert.Equal(255, led.DpiBrightness);
+			Assert.False(led.ResetCommand.CanExecute(null));
 		}
 
 		[Fact]

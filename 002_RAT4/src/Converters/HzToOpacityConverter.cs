@@ -18,7 +18,7 @@ namespace RAT4.Converters
                 ushort selectedIndex = System.Convert.ToUInt16(value);
                 ushort thisIndex = System.Convert.ToUInt16(parameter);
 
-                return selectedIndex == thisIndex ? 1 : 0;
+                return selectedIndex == thisIndex ? 1.0 : 0.0;
             }
             catch
             {

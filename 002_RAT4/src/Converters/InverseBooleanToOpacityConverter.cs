@@ -15,7 +15,7 @@ namespace RAT4.Converters
             try
             {
                 // Strings other than "True" or "False" throw and end in UnsetValue.
-                return System.Convert.ToBoolean(value) ? 0 : 1;
+                return System.Convert.ToBoolean(value) ? 0.0 : 1.0;
             }
             catch
             {

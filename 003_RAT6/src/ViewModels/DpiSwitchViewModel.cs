@@ -12,8 +12,8 @@ namespace RAT6.ViewModels
     /// <summary>
     /// Button assignments for DPI up, down and cycle. The properties read and write the
     /// FeatureMapping directly, so edits reach the mapping immediately. The m_initial* snapshot
-    /// taken at load is the baseline that Reset restores and that IsDifferentFromProfile compares
-    /// against.
+    /// taken at load and at save is the baseline that Reset restores and that
+    /// IsDifferentFromProfile compares against.
     /// </summary>
     public class DpiSwitchViewModel : ProfileSettingViewModelBase
     {
@@ -33,8 +33,7 @@ namespace RAT6.ViewModels
 
         /// <summary>
         /// Factory assignment is the DPI-up button for up, the DPI-down button for down and no
-        /// button for cycle. The snapshot is not updated, so Reset afterwards still returns to the
-        /// assignments from the last load.
+        /// button for cycle. The save handler makes them the snapshot that Reset returns to.
         /// </summary>
         private void Event_ResetProfile(object sender, EventArgs e)
         {
@@ -129,12 +128,12 @@ namespace RAT6.ViewModels
         }
 
         /// <summary>
-        /// Nothing needs copying on save because edits are already in the mapping. Only the
-        /// bindings are re-read.
+        /// Nothing needs copying on save because edits are already in the mapping. The saved
+        /// assignments become the baseline and the bindings are re-read.
         /// </summary>
         protected override void Event_PreviewOnSaveCommand(object sender, EventArgs e)
         {
-            UpdateBindings();
+            LoadSettingsCompleted();
             base.Event_PreviewOnSaveCommand(sender, e);
         }
 
@@ -153,7 +152,7 @@ namespace RAT6.ViewModels
         }
 
         /// <summary>
-        /// Takes the baseline after a settings load, then refreshes the bindings.
+        /// Takes the baseline after a settings load or save, then refreshes the bindings.
         /// </summary>
         private void LoadSettingsCompleted()
         {

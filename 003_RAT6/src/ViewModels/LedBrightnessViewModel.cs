@@ -140,6 +140,8 @@ namespace RAT6.ViewModels
 
         private void Command_Apply()
         {
+            // Before any hardware read the reference is made here from the editor values.
+            if (m_settingsReference == null) SaveToSettings();
             // The extra leading byte holds the report ID, and the settings are serialized from
             // offset 1.
             var packet = new byte[m_settingsReference.Size + 1];
@@ -149,7 +151,7 @@ namespace RAT6.ViewModels
             packet[0] = 0x0c;
             m_settingsReference.Serialize(ref packet, 1);
             // The device is asked to save only when SetFeature returns 0.
-            if (m_hardware.Device.SetFeature(packet) == 0)
+            if (m_hardware.Device != null && m_hardware.Device.SetFeature(packet) == 0)
             {
                 m_hardware.SaveToDevice();
             }
@@ -161,7 +163,9 @@ namespace RAT6.ViewModels
 
         private void Command_Reset()
         {
-            // Restores the values last read from or written to the hardware.
+            // Restores the values last read from or written to the hardware, reading them first
+            // if that has not happened yet.
+            if (m_settingsReference == null) Event_DeviceStateChanged(this, null);
             DpiBrightness = m_settingsReference[DpiIndex];
             ModeBrightness = m_settingsReference[ModeIndex];
             InvokeStateChanged();

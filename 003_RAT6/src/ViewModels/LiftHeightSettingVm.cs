@@ -177,7 +177,7 @@ namespace RAT6.ViewModels
             packet[0] = 0xEF;
             SettingsReference.Serialize(ref packet, 1);
             // The device is asked to save only when SetFeature returns 0.
-            if (m_hardware.Device.SetFeature(packet) == 0)
+            if (m_hardware.Device != null && m_hardware.Device.SetFeature(packet) == 0)
             {
                 m_hardware.SaveToDevice();
             }

@@ -84,8 +84,9 @@ namespace RAT6.ViewModels
             m_messageBox.WindowStartupLocation = WindowStartupLocation.CenterOwner;
             m_messageBox.OkClick += (sender, args) =>
             {
-                // OK runs the factory reset on the device.
+                // OK runs the factory reset on the device and closes the dialog.
                 Rat6Interface.Instance.ResetToFactoryDefaults();
+                m_messageBox.Close();
             };
 
             m_messageBox.CancelClick += (sender, args) =>

@@ -399,15 +399,15 @@ namespace RAT6.Views
                     break;
 
                 case LedEffect.EffectType.ColourCycle:
-                    BuildColourCycleEffectAnimation();
                     w_brightnessSlider.Value = 1;
+                    BuildColourCycleEffectAnimation();
                     w_brightnessGrid.Visibility = Visibility.Hidden;
                     w_durationGrid.Visibility = Visibility.Visible;
                     break;
 
                 case LedEffect.EffectType.ColourChase:
-                    BuildColourChaseEffectAnimation();
                     w_brightnessSlider.Value = 1;
+                    BuildColourChaseEffectAnimation();
                     w_brightnessGrid.Visibility = Visibility.Hidden;
                     w_durationGrid.Visibility = Visibility.Visible;
                     break;

@@ -75,7 +75,6 @@ namespace RAT4.ViewModels.Settings
         void Command_Apply()
         {
             // update the hardware
-            m_localValue = Setting.Value;
              m_access.Write(Setting);
             // save the new changes in to nvm
             m_localValue = Setting.Value;

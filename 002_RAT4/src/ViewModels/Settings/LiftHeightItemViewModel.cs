@@ -100,6 +100,7 @@ namespace RAT4.ViewModels.Settings
             
             m_localValue = Settings.Value;
             m_localStatus = Settings.Status;
+            RaiseCanExecuteOnCommands();
         }
 
         /// <summary>

@@ -111,8 +111,12 @@ namespace RAT4.ViewModels.Settings
             Setting.FactoryDefault();
             m_localValue = Setting.Value;
 
-            // Sends the default to the device straight away instead of waiting for Apply.
-            Command_Apply();
+            // Sends the default to the device straight away instead of waiting for Apply. Without
+            // a device there is nothing to send.
+            if (m_hardwareService.DpiDevice != null)
+            {
+                Command_Apply();
+            }
         }
 
         #endregion
